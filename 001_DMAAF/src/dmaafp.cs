@@ -5,7 +5,7 @@ using System;
 using System.Drawing;
 using static GI.dmai;
 using static GC.gcp;
-using static GP.gpp;
+using static ZoneGraphing.ZoneGraphs;
 using System.Windows.Forms;
 
 

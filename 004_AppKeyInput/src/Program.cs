@@ -25,7 +25,7 @@ namespace App.KeyInput{
 		/// Copied once when the type initializes. Later changes to token_counter do not show up
 		/// here.
 		/// </summary>
-		internal static int TokenCounter = TokenState.gpp.token_counter;
+		internal static int TokenCounter = ZoneGraphing.ZoneGraphs.token_counter;
 
 		internal static int TokenIndex = Program.tokenindex;
 
@@ -116,7 +116,7 @@ namespace App.KeyInput{
 			Program.gm.TopMost = true;
 			((System.Windows.Forms.Control)Program.gm).BackColor = Color.White;
 			// Item1 is used as the width and Item2 as the height.
-			Program.gm.Size = new System.Drawing.Size(DisplaySettings.gip.screenSize.Item1, DisplaySettings.gip.screenSize.Item2);
+			Program.gm.Size = new System.Drawing.Size(GI.gip.screenSize.Item1, GI.gip.screenSize.Item2);
 			MainWindow = Program.gm;
 			Printer = new PrintDocument();
 			// A Graphics from CreateGraphics draws straight onto the control. Anything drawn
@@ -165,6 +165,130 @@ namespace App.KeyInput{
 			CommonExtensions.AddToObservable<MouseEventArgs>(RuntimeHelpers.CreateEvent<MouseEventHandler, MouseEventArgs>(Program.bv.en, Program.bw.eo, Program.bz.ep), mouseHandler);
 			mouseHandler = Program.ca.eq;
 			CommonExtensions.AddToObservable<MouseEventArgs>(RuntimeHelpers.CreateEvent<MouseEventHandler, MouseEventArgs>(Program.cb.er, Program.cc.es, Program.ce.et), mouseHandler);
+		}
+	}
+
+	/// <summary>
+	/// The module the window's code reads: each value is a view of the AppState field that holds
+	/// it, and each nested class holds one F# function value that AppState subscribes with.
+	/// </summary>
+	internal static class Program {
+		internal static Form gm => AppState.HelperForm;
+
+		internal static Form form => AppState.MainWindow;
+
+		internal static Graphics gr => AppState.FormGraphics;
+
+		internal static System.Timers.Timer gn => AppState.IdleTimer;
+
+		internal static Label go => AppState.InfoLabel;
+
+		internal static char currentchar => AppState.PressedKey;
+
+		internal static int faxes => AppState.TokenCounter;
+
+		internal static char key => AppState.BlankChar;
+
+		internal static int tokenindex => AppState.Counter;
+
+		internal static string active_keys => AppState.LastKeys;
+
+		/// <summary>
+		/// The typed line cut at its spaces, as the handlers hand it on.
+		/// </summary>
+		private static FSharpList<string> words => ZoneGraphing.ZoneGraphs.splitspaceLine(AppState.LastKeys);
+
+		// MouseClick: the demo draws on the window.
+		internal static class l { internal static readonly FSharpFunc<MouseEventHandler, Unit> cr = FSharpFunc<MouseEventHandler, Unit>.FromConverter(h => { form.MouseClick += h; return null; }); }
+		internal static class m { internal static readonly FSharpFunc<MouseEventHandler, Unit> cs = FSharpFunc<MouseEventHandler, Unit>.FromConverter(h => { form.MouseClick -= h; return null; }); }
+		internal static class o { internal static readonly FSharpFunc<FSharpFunc<object, FSharpFunc<MouseEventArgs, Unit>>, MouseEventHandler> ct = FSharpFunc<FSharpFunc<object, FSharpFunc<MouseEventArgs, Unit>>, MouseEventHandler>.FromConverter(f => (sender, e) => f.Invoke(sender).Invoke(e)); }
+		internal static class p { internal static readonly FSharpFunc<MouseEventArgs, Unit> cu = FSharpFunc<MouseEventArgs, Unit>.FromConverter(e => { DMAAF.dmaafp.gSw_APPLIANCE(gr); return null; }); }
+
+		// KeyPress: the label shows the key last typed.
+		internal static class q { internal static readonly FSharpFunc<KeyPressEventHandler, Unit> cv = FSharpFunc<KeyPressEventHandler, Unit>.FromConverter(h => { form.KeyPress += h; return null; }); }
+		internal static class r { internal static readonly FSharpFunc<KeyPressEventHandler, Unit> cw = FSharpFunc<KeyPressEventHandler, Unit>.FromConverter(h => { form.KeyPress -= h; return null; }); }
+		internal static class t { internal static readonly FSharpFunc<FSharpFunc<object, FSharpFunc<KeyPressEventArgs, Unit>>, KeyPressEventHandler> cx = FSharpFunc<FSharpFunc<object, FSharpFunc<KeyPressEventArgs, Unit>>, KeyPressEventHandler>.FromConverter(f => (sender, e) => f.Invoke(sender).Invoke(e)); }
+		internal static class u { internal static readonly FSharpFunc<KeyPressEventArgs, Unit> cy = FSharpFunc<KeyPressEventArgs, Unit>.FromConverter(e => {
+			AppState.PressedKey = e.KeyChar;
+			go.Text = $"{currentchar}";
+			return null; }); }
+
+		// KeyPress, no control character: the character joins the typed line.
+		internal static class v { internal static readonly FSharpFunc<KeyPressEventArgs, Unit> cz = FSharpFunc<KeyPressEventArgs, Unit>.FromConverter(e => { AppState.LastKeys = AppState.LastKeys + e.KeyChar; return null; }); }
+		internal static class w { internal static readonly FSharpFunc<KeyPressEventArgs, bool> da = FSharpFunc<KeyPressEventArgs, bool>.FromConverter(e => !char.IsControl(e.KeyChar)); }
+		internal static class x { internal static readonly FSharpFunc<KeyPressEventHandler, Unit> db = q.cv; }
+		internal static class y { internal static readonly FSharpFunc<KeyPressEventHandler, Unit> dc = r.cw; }
+		internal static class aa { internal static readonly FSharpFunc<FSharpFunc<object, FSharpFunc<KeyPressEventArgs, Unit>>, KeyPressEventHandler> dd = t.cx; }
+
+		// KeyPress, Enter: the typed line's words are analyzed, and the line starts again.
+		internal static class ai { internal static readonly FSharpFunc<KeyPressEventArgs, Unit> di = FSharpFunc<KeyPressEventArgs, Unit>.FromConverter(e => {
+			FSharpList<string> typed = words;
+			AppState.LastKeys = "";
+			DMAAF.dmaafp.gSw_ANALYZER(gr, go, typed, typed);
+			return null; }); }
+		internal static class aj { internal static readonly FSharpFunc<KeyPressEventArgs, bool> dj = FSharpFunc<KeyPressEventArgs, bool>.FromConverter(e => e.KeyChar == '\r'); }
+		internal static class ak { internal static readonly FSharpFunc<KeyPressEventHandler, Unit> dk = q.cv; }
+		internal static class al { internal static readonly FSharpFunc<KeyPressEventHandler, Unit> dl = r.cw; }
+		internal static class an { internal static readonly FSharpFunc<FSharpFunc<object, FSharpFunc<KeyPressEventArgs, Unit>>, KeyPressEventHandler> dm = t.cx; }
+
+		// KeyPress, Backspace: the typed line loses its last character.
+		internal static class aq { internal static readonly FSharpFunc<KeyPressEventArgs, Unit> dp = FSharpFunc<KeyPressEventArgs, Unit>.FromConverter(e => {
+			AppState.LastKeys = AppState.LastKeys.Length > 0 ? AppState.LastKeys.Substring(0, AppState.LastKeys.Length - 1) : "";
+			return null; }); }
+		internal static class ar { internal static readonly FSharpFunc<KeyPressEventArgs, bool> dq = FSharpFunc<KeyPressEventArgs, bool>.FromConverter(e => e.KeyChar == '\b'); }
+		internal static class at { internal static readonly FSharpFunc<KeyPressEventHandler, Unit> dr = q.cv; }
+		internal static class au { internal static readonly FSharpFunc<KeyPressEventHandler, Unit> ds = r.cw; }
+		internal static class aw { internal static readonly FSharpFunc<FSharpFunc<object, FSharpFunc<KeyPressEventArgs, Unit>>, KeyPressEventHandler> dt = t.cx; }
+
+		// KeyPress, Ctrl+S: the typed line's words are filed, and the line starts again.
+		internal static class az { internal static readonly FSharpFunc<KeyPressEventArgs, Unit> dv = FSharpFunc<KeyPressEventArgs, Unit>.FromConverter(e => {
+			FSharpList<string> typed = words;
+			AppState.LastKeys = "";
+			DMAAF.dmaafp.gSw_FILING(gr, go, typed, typed);
+			return null; }); }
+		internal static class ba { internal static readonly FSharpFunc<KeyPressEventArgs, bool> dw = FSharpFunc<KeyPressEventArgs, bool>.FromConverter(e => e.KeyChar == (char)19); }
+		internal static class bb { internal static readonly FSharpFunc<KeyPressEventHandler, Unit> dx = q.cv; }
+		internal static class bc { internal static readonly FSharpFunc<KeyPressEventHandler, Unit> dy = r.cw; }
+		internal static class be { internal static readonly FSharpFunc<FSharpFunc<object, FSharpFunc<KeyPressEventArgs, Unit>>, KeyPressEventHandler> dz = t.cx; }
+
+		// DoubleClick: the repaint wipes what was drawn on the window.
+		internal static class bj { internal static readonly FSharpFunc<EventHandler, Unit> ed = FSharpFunc<EventHandler, Unit>.FromConverter(h => { form.DoubleClick += h; return null; }); }
+		internal static class bk { internal static readonly FSharpFunc<EventHandler, Unit> ee = FSharpFunc<EventHandler, Unit>.FromConverter(h => { form.DoubleClick -= h; return null; }); }
+		internal static class bm { internal static readonly FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler> ef = FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>.FromConverter(f => (sender, e) => f.Invoke(sender).Invoke(e)); }
+		internal static class bn { internal static readonly FSharpFunc<EventArgs, Unit> eg = FSharpFunc<EventArgs, Unit>.FromConverter(e => { form.Refresh(); return null; }); }
+
+		// MouseDown, right button: the typed line's file is paged back.
+		internal static class bo { internal static readonly FSharpFunc<MouseEventArgs, Unit> eh = FSharpFunc<MouseEventArgs, Unit>.FromConverter(e => { GI.dmai.gSw_PAGER(gr, go, words, words); return null; }); }
+		internal static class bp { internal static readonly FSharpFunc<MouseEventArgs, bool> ei = FSharpFunc<MouseEventArgs, bool>.FromConverter(e => e.Button == MouseButtons.Right); }
+		internal static class bq { internal static readonly FSharpFunc<MouseEventHandler, Unit> ej = FSharpFunc<MouseEventHandler, Unit>.FromConverter(h => { form.MouseDown += h; return null; }); }
+		internal static class br { internal static readonly FSharpFunc<MouseEventHandler, Unit> ek = FSharpFunc<MouseEventHandler, Unit>.FromConverter(h => { form.MouseDown -= h; return null; }); }
+		internal static class bt { internal static readonly FSharpFunc<FSharpFunc<object, FSharpFunc<MouseEventArgs, Unit>>, MouseEventHandler> el = o.ct; }
+
+		// MouseMove: with the left button held, a line is scribbled from the last pointer place.
+		internal static class bu { internal static readonly FSharpFunc<MouseEventArgs, Unit> em = FSharpFunc<MouseEventArgs, Unit>.FromConverter(e => {
+			if (e.Button == MouseButtons.Left)
+			{
+				gr.DrawLine(Pens.Black, AppState.PageBounds.Item1, AppState.PageBounds.Item2, e.X, e.Y);
+			}
+			AppState.PageBounds = new Tuple<int, int>(e.X, e.Y);
+			return null; }); }
+		internal static class bv { internal static readonly FSharpFunc<MouseEventHandler, Unit> en = FSharpFunc<MouseEventHandler, Unit>.FromConverter(h => { form.MouseMove += h; return null; }); }
+		internal static class bw { internal static readonly FSharpFunc<MouseEventHandler, Unit> eo = FSharpFunc<MouseEventHandler, Unit>.FromConverter(h => { form.MouseMove -= h; return null; }); }
+		internal static class bz { internal static readonly FSharpFunc<FSharpFunc<object, FSharpFunc<MouseEventArgs, Unit>>, MouseEventHandler> ep = o.ct; }
+
+		// MouseUp: the pointer's place is handed to the evaluator as region items 5 and 6.
+		internal static class ca { internal static readonly FSharpFunc<MouseEventArgs, Unit> eq = FSharpFunc<MouseEventArgs, Unit>.FromConverter(e => {
+			Expressions.StatementEvaluator.xyz_rdf_pPlaces(gr, go, words, ListModule.OfArray(new[] { "", "", "", "", "", $"{e.X}", $"{e.Y}" }));
+			return null; }); }
+		internal static class cb { internal static readonly FSharpFunc<MouseEventHandler, Unit> er = FSharpFunc<MouseEventHandler, Unit>.FromConverter(h => { form.MouseUp += h; return null; }); }
+		internal static class cc { internal static readonly FSharpFunc<MouseEventHandler, Unit> es = FSharpFunc<MouseEventHandler, Unit>.FromConverter(h => { form.MouseUp -= h; return null; }); }
+		internal static class ce { internal static readonly FSharpFunc<FSharpFunc<object, FSharpFunc<MouseEventArgs, Unit>>, MouseEventHandler> et = o.ct; }
+
+		[STAThread]
+		static void Main()
+		{
+			form.Controls.Add(go);
+			Application.Run(form);
 		}
 	}
 }

@@ -76,10 +76,10 @@ namespace App.Prepaid
             MasterLineBlocks = ZoneGraphing.ZoneGraphs.linesinfax("master","PREPAID") / 96000 ;
             // ListModule.Reduce throws ArgumentException on an empty list, so an empty statements
             // list fails the type initializer. The same holds for the next three sums.
-            StatementSumOne = Microsoft.FSharp.Collections.ListModule.Reduce<int>(ZoneGraphing.ZoneGraphs.IntAdder.Instance, Microsoft.FSharp.Collections.ListModule.Map<string, int>(ZoneGraphing.ZoneGraphs.NoteLineCounter.Instance, GI.gip.statements)) ;
-            StatementSumTwo = Microsoft.FSharp.Collections.ListModule.Reduce<int>(ZoneGraphing.ZoneGraphs.IntSum.Instance, Microsoft.FSharp.Collections.ListModule.Map<string, int>(ZoneGraphing.ZoneGraphs.FormLineCounter.Instance, GI.gip.statements)) ;
-            StatementSumThree = Microsoft.FSharp.Collections.ListModule.Reduce<int>(ZoneGraphing.ZoneGraphs.IntTotal.Instance, Microsoft.FSharp.Collections.ListModule.Map<string, int>(ZoneGraphing.ZoneGraphs.DrawLineCounter.Instance, GI.gip.statements)) ;
-            StatementSumFour = Microsoft.FSharp.Collections.ListModule.Reduce<int>(ZoneGraphing.ZoneGraphs.IntAccumulate.Instance, Microsoft.FSharp.Collections.ListModule.Map<string, int>(ZoneGraphing.ZoneGraphs.WikiLineCounter.Instance, GI.gip.statements)) ;
+            StatementSumOne = Microsoft.FSharp.Collections.ListModule.Reduce<int>(Expressions.StatementEvaluator.AddFunc.Instance, Microsoft.FSharp.Collections.ListModule.Map<string, int>(ZoneGraphing.ZoneGraphs.NoteLineCounter.Instance, GI.gip.statements)) ;
+            StatementSumTwo = Microsoft.FSharp.Collections.ListModule.Reduce<int>(Expressions.StatementEvaluator.SumFunc.Instance, Microsoft.FSharp.Collections.ListModule.Map<string, int>(ZoneGraphing.ZoneGraphs.FormLineCounter.Instance, GI.gip.statements)) ;
+            StatementSumThree = Microsoft.FSharp.Collections.ListModule.Reduce<int>(Expressions.StatementEvaluator.AddFunc.Instance, Microsoft.FSharp.Collections.ListModule.Map<string, int>(ZoneGraphing.ZoneGraphs.DrawLineCounter.Instance, GI.gip.statements)) ;
+            StatementSumFour = Microsoft.FSharp.Collections.ListModule.Reduce<int>(Expressions.StatementEvaluator.SumFunc.Instance, Microsoft.FSharp.Collections.ListModule.Map<string, int>(ZoneGraphing.ZoneGraphs.WikiLineCounter.Instance, GI.gip.statements)) ;
             // Each slot is divided by 8 on its own before adding, so remainders are lost per slot.
             // For example, slots of 7 and 9 give 0 + 1 = 1, not 16 / 8 = 2.
             TotalBlocks = ZoneGraphing.ZoneGraphs.ZoneSlot2 / 8 + ZoneGraphing.ZoneGraphs.ZoneSlot3 / 8 + ZoneGraphing.ZoneGraphs.ZoneSlot4 / 8 + ZoneGraphing.ZoneGraphs.ZoneSlot5 / 8 + ZoneGraphing.ZoneGraphs.ZoneSlot6 / 8 ;
