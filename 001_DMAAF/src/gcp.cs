@@ -33,9 +33,10 @@ namespace GC
         {
             // Numbers are read as xyz_rdf_pPlaces reads its region: underscores dropped, '.' as
             // the decimal separator.
-            FSharpList<float> n = ListModule.Map<string, float>(FSharpFunc<string, float>.FromConverter(x => float.Parse(x?.Replace("_", ""), NumberStyles.Float, CultureInfo.InvariantCulture)), xy);
-            float width = float.Parse(sf[2]?.Replace("_", ""), NumberStyles.Float, CultureInfo.InvariantCulture);
-            float size = float.Parse(sf[3]?.Replace("_", ""), NumberStyles.Float, CultureInfo.InvariantCulture);
+            FSharpFunc<string, float> number = FSharpFunc<string, float>.FromConverter(x => float.Parse(x?.Replace("_", ""), NumberStyles.Float, CultureInfo.InvariantCulture));
+            FSharpList<float> n = ListModule.Map<string, float>(number, xy);
+            float width = number.Invoke(sf[2]);
+            float size = number.Invoke(sf[3]);
             using (Pen pen = new Pen(Color.FromName(sf[4]), width))
             using (Brush fill = new SolidBrush(Color.FromName(sf[4])))
             using (Brush ink = new SolidBrush(Color.FromName(sf[5])))
