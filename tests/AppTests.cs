@@ -78,6 +78,7 @@ namespace App.Tests
         [InlineData(2026, 12, 14, "b")]
         [InlineData(2026, 12, 1, "a")]
         [InlineData(2026, 12, 12, "b")]
+        [InlineData(2026, 1, 1, "b")]
         public void Fortnighter_labels_the_date(int year, int month, int day, string label)
         {
             Assert.Equal(label, ZoneGraphs.fortnighter(new DateTime(year, month, day)));

@@ -497,8 +497,9 @@ namespace ZoneGraphing
             else if (calendar.GetDayOfMonth(date) < 12)
             {
                 // Before the 12th, the label is taken from the day before. This recursion moves
-                // backward until it reaches a day up to Wednesday.
-                return string.Equals(fortnighter(previous_date), "b") ? "b" : "a";
+                // backward until it reaches a day up to Wednesday; the 1st keeps the old month's
+                // "b" and does not step back into it.
+                return calendar.GetDayOfMonth(date) == 1 || string.Equals(fortnighter(previous_date), "b") ? "b" : "a";
             }
             else if (calendar.GetDayOfMonth(date) >= 12)
             {
