@@ -22,7 +22,7 @@ namespace GI
         /// <summary>
         /// The statement names that filenamer turns into .line files.
         /// </summary>
-        public static FSharpList<string> statements => ListModule.OfArray(new[] { "why", "where", "price", "how", "who", "when", "which", "what" });
+        public static FSharpList<string> statements { get; } = ListModule.OfArray(new[] { "why", "where", "price", "how", "who", "when", "which", "what" });
 
         /// <summary>
         /// True when the text is not empty and every character is a hex digit.
