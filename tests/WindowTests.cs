@@ -30,11 +30,11 @@ namespace App.Tests
             Assert.True(running.Wait(TimeSpan.FromMinutes(1)));
         }
 
-        public T On<T>(Func<T> act) => (T)Program.form.Invoke(act);
+        public T On<T>(Func<T> act) => (T)AppState.MainWindow.Invoke(act);
 
         public void Dispose()
         {
-            On<object>(() => { Program.form.Close(); return null; });
+            On<object>(() => { AppState.MainWindow.Close(); return null; });
             thread.Join();
         }
     }
@@ -49,13 +49,13 @@ namespace App.Tests
         {
             foreach (char key in keys)
             {
-                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Program.form, new object[] { new KeyPressEventArgs(key) });
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AppState.MainWindow, new object[] { new KeyPressEventArgs(key) });
             }
             return null;
         });
 
         void Mouse(string name, MouseButtons button, int x, int y) => window.On<object>(() =>
-            typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Program.form, new object[] { new MouseEventArgs(button, 1, x, y, 0) }));
+            typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AppState.MainWindow, new object[] { new MouseEventArgs(button, 1, x, y, 0) }));
 
         // What the handlers draw goes to a bitmap in place of the window.
         Bitmap OnBitmap()
@@ -69,10 +69,10 @@ namespace App.Tests
         [Fact]
         public void The_start_shows_the_titled_window_with_its_label()
         {
-            Assert.True(window.On(() => Program.form.Controls.Contains(Program.go) && Program.form.Visible && Program.form.TopMost));
-            Assert.Equal($"{ZoneGraphs.token_counter} tokens left so far", window.On(() => Program.form.Text));
-            Assert.Equal(new Point(50, 50), window.On(() => Program.go.Location));
-            Assert.Equal(Color.White, window.On(() => Program.form.BackColor));
+            Assert.True(window.On(() => AppState.MainWindow.Controls.Contains(AppState.InfoLabel) && AppState.MainWindow.Visible && AppState.MainWindow.TopMost));
+            Assert.Equal($"{ZoneGraphs.token_counter} tokens left so far", window.On(() => AppState.MainWindow.Text));
+            Assert.Equal(new Point(50, 50), window.On(() => AppState.InfoLabel.Location));
+            Assert.Equal(Color.White, window.On(() => AppState.MainWindow.BackColor));
         }
 
         [Fact]
@@ -80,7 +80,7 @@ namespace App.Tests
         {
             AppState.LastKeys = "";
             Type("ab");
-            Assert.Equal("b", window.On(() => Program.go.Text));
+            Assert.Equal("b", window.On(() => AppState.InfoLabel.Text));
             Assert.Equal("ab", AppState.LastKeys);
         }
 
@@ -108,7 +108,7 @@ namespace App.Tests
                 Assert.Equal(Color.LightGray.ToArgb(), bitmap.GetPixel(10, 510).ToArgb());
                 Assert.Equal("", AppState.LastKeys);
                 Type("hello\r");
-                Assert.Equal("DRAW (/)", window.On(() => Program.go.Text));
+                Assert.Equal("DRAW (/)", window.On(() => AppState.InfoLabel.Text));
             }
         }
 
@@ -118,11 +118,11 @@ namespace App.Tests
             using (Bitmap bitmap = OnBitmap())
             {
                 AppState.LastKeys = "";
-                window.On(() => Program.go.Text = "-");
+                window.On(() => AppState.InfoLabel.Text = "-");
                 Mouse("OnMouseDown", MouseButtons.Left, 5, 5);
-                Assert.Equal("-", window.On(() => Program.go.Text));
+                Assert.Equal("-", window.On(() => AppState.InfoLabel.Text));
                 Mouse("OnMouseDown", MouseButtons.Right, 5, 5);
-                Assert.Equal(ZoneGraphs.print_file(".", "", ZoneGraphs.filenamer("", "")), window.On(() => Program.go.Text));
+                Assert.Equal(ZoneGraphs.print_file(".", "", ZoneGraphs.filenamer("", "")), window.On(() => AppState.InfoLabel.Text));
                 Mouse("OnMouseMove", MouseButtons.None, 100, 600);
                 Mouse("OnMouseMove", MouseButtons.Left, 300, 600);
                 Mouse("OnMouseMove", MouseButtons.None, 500, 650);
