@@ -111,17 +111,17 @@ namespace App.KeyInput{
 		/// </summary>
 		static AppState()
 		{
-			((System.Windows.Forms.Control)HelperForm).Text = Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<FSharpFunc<int, String>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, System.String>, Microsoft.FSharp.Core.Unit, System.String, System.String>("%d tokens left so far")).Invoke(TokenCounter);
-			((System.Windows.Forms.Control)HelperForm).Visible = true;
+			HelperForm.Text = Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<FSharpFunc<int, String>>(new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, System.String>, Microsoft.FSharp.Core.Unit, System.String, System.String>("%d tokens left so far")).Invoke(TokenCounter);
+			HelperForm.Visible = true;
 			HelperForm.TopMost = true;
-			((System.Windows.Forms.Control)HelperForm).BackColor = Color.White;
+			HelperForm.BackColor = Color.White;
 			// Item1 is used as the width and Item2 as the height.
 			HelperForm.Size = new System.Drawing.Size(GI.gip.screenSize.Item1, GI.gip.screenSize.Item2);
 			MainWindow = HelperForm;
 			Printer = new PrintDocument();
 			// A Graphics from CreateGraphics draws straight onto the control. Anything drawn
 			// through it is lost when the control next repaints.
-			FormGraphics = ((System.Windows.Forms.Control)MainWindow).CreateGraphics();
+			FormGraphics = MainWindow.CreateGraphics();
 			FormGraphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 			GradientBlend = new ColorBlend();
 			// The interval is in milliseconds, so 120E3 is 120 seconds, or two minutes.
@@ -139,8 +139,8 @@ namespace App.KeyInput{
 			// here.
 			PressedKey = BlankChar;
 			InfoLabel = new System.Windows.Forms.Label();
-			((System.Windows.Forms.Control)InfoLabel).Text = Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<string>(new Microsoft.FSharp.Core.PrintfFormat<string, Microsoft.FSharp.Core.Unit, string, string, char>("%P()", new object[] { PressedKey }, null));
-			((System.Windows.Forms.Control)InfoLabel).Location = new System.Drawing.Point(50, 50);
+			InfoLabel.Text = Microsoft.FSharp.Core.PrintfModule.PrintFormatToStringThen<string>(new Microsoft.FSharp.Core.PrintfFormat<string, Microsoft.FSharp.Core.Unit, string, string, char>("%P()", new object[] { PressedKey }, null));
+			InfoLabel.Location = new System.Drawing.Point(50, 50);
 			CharLabel = InfoLabel;
 
 			// Each of the four key-press subscriptions gets only the events its filter lets
