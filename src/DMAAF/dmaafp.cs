@@ -23,8 +23,6 @@ namespace DMAAF
         public static void gSw_FILING(in Graphics key, in Label log, FSharpList<String> rdfInput, FSharpList<String> rdfOutput)
         {
 
-            String folderpath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\getgraphs\\";
-
             string fileref = rdfInput[7];
             string filekind = rdfInput[6];
             // The file name comes from filenamer and depends only on the kind and the reference.
@@ -341,11 +339,6 @@ namespace DMAAF
         public static void gSw_APPLIANCE(in Graphics mygraphdiary)
         {
 
-            // This form is created here but is never shown or passed anywhere in this method.
-            Form thiskey = new Form();
-
-            Graphics key = mygraphdiary;
-
             Label thislog = new Label();
 
             // Each sample list has three items, so index 0 is "1" in axis_n and "one" in axis_w.
@@ -359,13 +352,13 @@ namespace DMAAF
                .Cons("two", FSharpList<string>
                .Cons("three", FSharpList<string>.Empty)));
 
-            gSw_FILER(in key, in thislog, axis_n, axis_w);
+            gSw_FILER(in mygraphdiary, in thislog, axis_n, axis_w);
 
-            gSw_PAGER(in key, in thislog, axis_n, axis_w);
+            gSw_PAGER(in mygraphdiary, in thislog, axis_n, axis_w);
 
             // axis_w[0] is "one", which matches no keyword, so the analyzer takes its default
             // branch. That branch draws without indexing rdfInput.
-            gSw_ANALYZER(in key, in thislog, axis_n, axis_w);
+            gSw_ANALYZER(in mygraphdiary, in thislog, axis_n, axis_w);
         }
     }
 }

@@ -366,11 +366,10 @@ namespace ZoneGraphing
                     zones = Microsoft.FSharp.Core.Operators.op_Append(zones, createlist(elements));
                 }
             }
-            var zoneresult = zones;
             // List.except also drops repeated entries and keeps only the first one. Two identical
             // lines in the text therefore come out as a single line, and lines that are exactly
             // "", "," or " " are removed.
-            return Microsoft.FSharp.Collections.ListModule.Except(Microsoft.FSharp.Collections.FSharpList<string>.Cons("", Microsoft.FSharp.Collections.FSharpList<string>.Cons(",", Microsoft.FSharp.Collections.FSharpList<string>.Cons(" ", Microsoft.FSharp.Collections.FSharpList<string>.Empty))), zoneresult);
+            return Microsoft.FSharp.Collections.ListModule.Except(Microsoft.FSharp.Collections.FSharpList<string>.Cons("", Microsoft.FSharp.Collections.FSharpList<string>.Cons(",", Microsoft.FSharp.Collections.FSharpList<string>.Cons(" ", Microsoft.FSharp.Collections.FSharpList<string>.Empty))), zones);
         }
         /// <summary>
         /// Builds a path under the desktop "getgraphs" folder and creates the folder if it is
@@ -516,7 +515,6 @@ namespace ZoneGraphing
 
         public static string fax_number<a>(a faxidentity, string counter)
         {
-            var now = System.DateTime.Now;
             // The label comes from the stored start date, not from the current time. The middle
             // part of the key is the first three characters of a fixed literal, so it does not
             // change with the month.
