@@ -19,35 +19,35 @@ namespace Expressions
 
         internal static Tuple<int, string> EvaluateRemainderOrPower(FSharpList<string> statement, char[] charsToTrim, Unit unitVar)
         {
-            string fizz;
+            string operands;
             if (statement[1] == "Rem" || statement[1] == "%")
             {
-                fizz = statement[4].Trim(charsToTrim);
+                operands = statement[4].Trim(charsToTrim);
                 // Reduce folds left to right, so "17,5,3" gives (17 % 5) % 3 = 2. An empty list
                 // would make Reduce throw, but Split always yields at least one element, so a lone
                 // blank entry fails in ParseInt32 instead.
-                return new Tuple<int, string>(ListModule.Reduce<int>(ModuloFunc.Instance, ListModule.Map<string, int>(RemainderOperandParser.Instance, SeqModule.ToList<string>(fizz.Split(',')))), "statement");
+                return new Tuple<int, string>(ListModule.Reduce<int>(ModuloFunc.Instance, ListModule.Map<string, int>(RemainderOperandParser.Instance, SeqModule.ToList<string>(operands.Split(',')))), "statement");
 
             }
             else if (statement[1] == "Pow" || statement[1] == "^")
             {
-                fizz = statement[4].Trim(charsToTrim);
-                return new Tuple<int, string>(ListModule.Reduce<int>(PowerFunc.Instance, ListModule.Map<string, int>(PowerOperandParser.Instance, SeqModule.ToList<string>(fizz.Split(',')))), "statement");
+                operands = statement[4].Trim(charsToTrim);
+                return new Tuple<int, string>(ListModule.Reduce<int>(PowerFunc.Instance, ListModule.Map<string, int>(PowerOperandParser.Instance, SeqModule.ToList<string>(operands.Split(',')))), "statement");
 
             }
             else if (statement[1] == "Ltn" || statement[1] == ">")
             {
-                fizz = statement[4].Trim(charsToTrim);
+                operands = statement[4].Trim(charsToTrim);
                 // ReverseSubtractFunc gives y - x, so each later operand has the running value
                 // taken from it: "2,10,3" gives 10 - 2 = 8, then 3 - 8 = -5.
-                return new Tuple<int, string>(ListModule.Reduce<int>(ReverseSubtractFunc.Instance, ListModule.Map<string, int>(GreaterOperandParser.Instance, SeqModule.ToList<string>(fizz.Split(',')))), "statement");
+                return new Tuple<int, string>(ListModule.Reduce<int>(ReverseSubtractFunc.Instance, ListModule.Map<string, int>(GreaterOperandParser.Instance, SeqModule.ToList<string>(operands.Split(',')))), "statement");
 
             }
             else if (statement[1] == "Gtn" || statement[1] == "<")
             {
-                fizz = statement[4].Trim(charsToTrim);
+                operands = statement[4].Trim(charsToTrim);
                 // The folded values are subtracted left to right: "10,2,3" gives (10 - 2) - 3 = 5.
-                return new Tuple<int, string>(ListModule.Reduce<int>(SubtractFunc.Instance, ListModule.Map<string, int>(LessOperandParser.Instance, SeqModule.ToList<string>(fizz.Split(',')))), "statement");
+                return new Tuple<int, string>(ListModule.Reduce<int>(SubtractFunc.Instance, ListModule.Map<string, int>(LessOperandParser.Instance, SeqModule.ToList<string>(operands.Split(',')))), "statement");
 
             }
 
@@ -59,27 +59,27 @@ namespace Expressions
 
         internal static Tuple<int, string> EvaluateDivideOrMinus(FSharpList<string> statement, char[] charsToTrim, Unit unitVar)
         {
-            string fizz;
+            string operands;
             if (statement[1] == "Div" || statement[1] == "/")
             {
-                fizz = statement[4].Trim(charsToTrim);
+                operands = statement[4].Trim(charsToTrim);
                 // Integer division truncates toward zero, so "7,2" gives 3. Because oversized
                 // operands are mapped to 0, a large divisor leads to a DivideByZeroException
                 // rather than a small result.
-                return new Tuple<int, string>(ListModule.Reduce<int>(DivideFunc.Instance, ListModule.Map<string, int>(DivideOperandParser.Instance, SeqModule.ToList<string>(fizz.Split(',')))), "statement");
+                return new Tuple<int, string>(ListModule.Reduce<int>(DivideFunc.Instance, ListModule.Map<string, int>(DivideOperandParser.Instance, SeqModule.ToList<string>(operands.Split(',')))), "statement");
             }
 
             else if (statement[1] == "Min" || statement[1] == "-")
             {
-                fizz = statement[4].Trim(charsToTrim);
-                return new Tuple<int, string>(ListModule.Reduce<int>(MinusFunc.Instance, ListModule.Map<string, int>(MinusOperandParser.Instance, SeqModule.ToList<string>(fizz.Split(',')))), "statement");
+                operands = statement[4].Trim(charsToTrim);
+                return new Tuple<int, string>(ListModule.Reduce<int>(MinusFunc.Instance, ListModule.Map<string, int>(MinusOperandParser.Instance, SeqModule.ToList<string>(operands.Split(',')))), "statement");
 
             }
 
             else if (statement[1].Length >= 3 && statement[1].Substring(0, 3) == "f(x" && statement[1][statement[1].Length - 1] == ')')
             {
-                fizz = statement[4].Trim(charsToTrim);
-                return new Tuple<int, string>(ListModule.Reduce<int>(SumFunc.Instance, ListModule.Map<string, int>(FunctionOperandParser.Instance, SeqModule.ToList<string>(fizz.Split(',')))), "statement");
+                operands = statement[4].Trim(charsToTrim);
+                return new Tuple<int, string>(ListModule.Reduce<int>(SumFunc.Instance, ListModule.Map<string, int>(FunctionOperandParser.Instance, SeqModule.ToList<string>(operands.Split(',')))), "statement");
 
             }
 
