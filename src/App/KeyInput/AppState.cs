@@ -81,7 +81,7 @@ namespace App.KeyInput{
 
 		internal static int ActiveKeyCount = Microsoft.FSharp.Core.StringModule.Length(LastKeys);
 
-		internal static System.Tuple<int, int> PageBounds = new Tuple<int, int>(0,0);
+		internal static System.Tuple<int, int> LastPointer = new Tuple<int, int>(0,0);
 
 		internal static readonly Form HelperForm = new Form();
 

@@ -71,9 +71,9 @@ namespace App.KeyInput{
 		internal static readonly FSharpFunc<MouseEventArgs, Unit> scribble = FSharpFunc<MouseEventArgs, Unit>.FromConverter(e => {
 			if (e.Button == MouseButtons.Left)
 			{
-				AppState.FormGraphics.DrawLine(Pens.Black, AppState.PageBounds.Item1, AppState.PageBounds.Item2, e.X, e.Y);
+				AppState.FormGraphics.DrawLine(Pens.Black, AppState.LastPointer.Item1, AppState.LastPointer.Item2, e.X, e.Y);
 			}
-			AppState.PageBounds = new Tuple<int, int>(e.X, e.Y);
+			AppState.LastPointer = new Tuple<int, int>(e.X, e.Y);
 			return null; });
 		internal static readonly FSharpFunc<MouseEventHandler, Unit> addMouseMove = FSharpFunc<MouseEventHandler, Unit>.FromConverter(h => { AppState.MainWindow.MouseMove += h; return null; });
 		internal static readonly FSharpFunc<MouseEventHandler, Unit> removeMouseMove = FSharpFunc<MouseEventHandler, Unit>.FromConverter(h => { AppState.MainWindow.MouseMove -= h; return null; });
